@@ -31,7 +31,8 @@ public class PhaseScript : MonoBehaviour {
     void Start () {
         music = GetComponent<AudioSource>();
 
-        // Statics outlive scene loads, so the later phases are reset here. phaseZero is not reset.
+        // Statics outlive scene loads, so every phase is reset here.
+        phaseZero = true;
         phaseOne = false;
         phaseTwo = false;
         phaseThree = false;
