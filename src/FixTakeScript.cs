@@ -418,6 +418,7 @@ public class FixTakeScript : MonoBehaviour {
             if (GUI.Button(new Rect(750, 550, 400, 100), "Quit"))
             {
                 Debug.Log("EndGame");
+                Time.timeScale = 1f;
                 SceneManager.LoadScene("Startmenu");
             }
        
