@@ -27,7 +27,7 @@ namespace UnityEngine
             public float until;
         }
 
-        /// <summary>One frame of 1/60 s with these keys held, this mouse delta and this GUI label clicked.</summary>
+        /// <summary>One frame of 1/60 s with these keys held, this mouse delta and this label clicked.</summary>
         public static void Frame(IEnumerable<KeyCode> keys = null, Vector2 mouse = default, string click = null)
         {
             Input.Next(keys ?? Enumerable.Empty<KeyCode>(), mouse);
@@ -122,8 +122,8 @@ namespace UnityEngine
         {
             foreach (var routine in routines.ToArray())
             {
-                if (!routines.Contains(routine) || !routine.owner.isActiveAndEnabled) continue;
-                if (routine.steps.Current is WaitForEndOfFrame != endOfFrame || routine.frame == frame && !endOfFrame || Time.time < routine.until) continue;
+                if (!routine.owner.isActiveAndEnabled || (routine.steps.Current is WaitForEndOfFrame) != endOfFrame) continue;
+                if (routine.frame == frame && !endOfFrame || Time.time < routine.until) continue;
                 if (!Advance(routine)) routines.Remove(routine);
             }
         }
