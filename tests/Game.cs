@@ -34,6 +34,10 @@ static class Game
 
     public static int Count(string output, string text) => Regex.Matches(output, Regex.Escape(text)).Count;
 
+    /// <summary>The Light intensities that the output's shows print, in order.</summary>
+    public static string[] Intensities(string output) =>
+        Regex.Matches(output, "Light: intensity=([0-9.]+)").Select(m => m.Groups[1].Value).ToArray();
+
     /// <summary>Walks right from the start (x 0) to the station at x.</summary>
     public static string WalkTo(int x) => $"D {x * 24}\nwait 0.1";
 }

@@ -170,8 +170,8 @@ public class JobTests
     public void TheRoomFlickersAndTheKeyGlows()
     {
         var output = Play(Level, "show Lamp", "wait 1.5", "show Lamp");
-        var intensities = System.Text.RegularExpressions.Regex.Matches(output, "Light: intensity=([0-9.]+)");
-        Assert.NotEqual(intensities[0].Groups[1].Value, intensities[1].Groups[1].Value);
+        var intensities = Intensities(output);
+        Assert.NotEqual(intensities[0], intensities[1]);
         Assert.Matches("Corutineischan\nAn\n(.|\n)*Aus\nAn", output);
     }
 

@@ -50,8 +50,8 @@ public class RuleTests
             "click Options", "click Continue", "click Back2", "click Continue", "W 25", "show Player",
             "Escape", "click Quit", "click Start", "wait 10");
         Assert.Contains("Player: active True, position (0.00, 1.00, 0.00)", output);
-        var intensities = System.Text.RegularExpressions.Regex.Matches(output, "Light: intensity=([0-9.]+)");
-        Assert.Equal(intensities[0].Groups[1].Value, intensities[1].Groups[1].Value);
+        var intensities = Intensities(output);
+        Assert.Equal(intensities[0], intensities[1]);
         Assert.Contains("nothing called Continue can be clicked", output);
         Assert.Matches("Options\n(.|\n)*GUI: \\[Press 'E' to take object\\]\n(.|\n)*\\[Continue\\](.|\n)*Fortsetzen", output);
         Assert.Contains("Player: active True, position (0.00, 1.00, 1.00)", output);
