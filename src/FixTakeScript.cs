@@ -221,6 +221,11 @@ public class FixTakeScript : MonoBehaviour {
             {
                 if (Input.GetKey(KeyCode.E) == true) 
                 {
+                    // An object still held is let go, as F does, before the new one is taken.
+                    if (takeObject == true && rb != hitInfo.rigidbody)
+                    {
+                        rb.constraints = RigidbodyConstraints.None;
+                    }
                     takeObject = true;
                     Debug.Log("Take");
                     rb = hitInfo.rigidbody;
@@ -241,6 +246,11 @@ public class FixTakeScript : MonoBehaviour {
             {
                 if(Input.GetKey(KeyCode.E) == true)
                 {                
+                    if (takeObject == true)
+                    {
+                        rb.constraints = RigidbodyConstraints.None;
+                        takeObject = false;
+                    }
                     inspectObject = true;
                     Debug.Log("Inspect");
                     rb = hitInfo.rigidbody;

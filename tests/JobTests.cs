@@ -67,22 +67,24 @@ public class JobTests
     [Fact]
     public void TakeCarriesTheCupAtTheHandAndDropLetsItFall()
     {
-        var output = Play(Level, "wait 3", "E", "wait 0.1", "show Cup", "F", "wait 1", "show Cup");
+        var output = Play(Level, "wait 3", "E", "wait 0.1", "show Cup", WalkTo(2), "E", "D 12", "F", "wait 1", "show Cup", "show Key");
         Assert.Contains("GUI: [Press 'E' to take object]", output);
         Assert.Contains("Take", output);
         Assert.Contains("Cup: active True, position (0.00, 1.50, 0.60)", output);
-        Assert.Contains("Cup: active True, position (0.00, 0.10, 0.60)", output);
+        Assert.Contains("Cup: active True, position (2.00, 0.10, 0.60)", output);
+        Assert.Contains("Key: active True, position (2.50, 0.10, 0.60)", output);
         Assert.Contains("HitBoden\nCup plays", output);
     }
 
     [Fact]
     public void InspectHoldsTheStatueRotatesItAndPutsItBack()
     {
-        var output = Play(Level, WalkTo(4), "E", "wait 0.1", "S 20", "show Statue", "show Player", "F", "wait 0.1", "show Statue");
+        var output = Play(Level, "E", "wait 0.1", WalkTo(4), "E", "wait 0.1", "S 20", "show Statue", "show Player", "F", "wait 0.5", "show Statue", "show Cup");
         Assert.Contains("GUI: [Press 'E' to inspect object]", output);
         Assert.Contains("Statue: active True, position (4.00, 1.70, 0.50), rotation (340.00, 0.00, 0.00)", output);
         Assert.Contains("Player: active True, position (4.00, 1.00, 0.00)", output);
         Assert.Contains("Statue: active True, position (4.00, 1.70, 1.20), rotation (0.00, 0.00, 0.00)", output);
+        Assert.Contains("Cup: active True, position (4.00, 0.10, 0.60)", output);
     }
 
     [Fact]
