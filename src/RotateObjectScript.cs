@@ -49,24 +49,24 @@ public class RotateObjectScript : MonoBehaviour {
 
         // Only one key rotates per frame, checked W, A, D, S. The step is 1 degree per frame, so
         // at 60 fps that is 60 degrees per second.
-        if ((Input.GetKey(KeyCode.W)) && (spectate == true) && (KeycodeScript.keypadScreen == false))
+        if ((Input.GetKey(KeyCode.W)) && (spectate == true) && (KeycodeScript.keypadScreen == false) && (TakeThingsScript.rb != null))
         {
             TakeThingsScript.rb.transform.Rotate(1, 0, 0);
         }
 
-        else if ((Input.GetKey(KeyCode.A)) && (spectate == true) && (KeycodeScript.keypadScreen == false))
+        else if ((Input.GetKey(KeyCode.A)) && (spectate == true) && (KeycodeScript.keypadScreen == false) && (TakeThingsScript.rb != null))
         {
             TakeThingsScript.rb.transform.Rotate(0, 0, 1);
         }
 
 
-        else if ((Input.GetKey(KeyCode.D)) && (spectate == true) && (KeycodeScript.keypadScreen == false))
+        else if ((Input.GetKey(KeyCode.D)) && (spectate == true) && (KeycodeScript.keypadScreen == false) && (TakeThingsScript.rb != null))
         {
             TakeThingsScript.rb.transform.Rotate(0, 0, -1);
         }
 
 
-        else if ((Input.GetKey(KeyCode.S)) && (spectate == true) && (KeycodeScript.keypadScreen == false))
+        else if ((Input.GetKey(KeyCode.S)) && (spectate == true) && (KeycodeScript.keypadScreen == false) && (TakeThingsScript.rb != null))
         {
             TakeThingsScript.rb.transform.Rotate(-1, 0, 0);
         }

@@ -64,8 +64,8 @@ public class TakeThingsScript : MonoBehaviour {
 
 
         // This runs last in Update, so the spec position wins over the hand position when both
-        // apply.
-        if (RotateObjectScript.spectate == true)
+        // apply. Before anything is taken there is no body to hold.
+        if (RotateObjectScript.spectate == true && rb != null)
         {
             rb.constraints = RigidbodyConstraints.FreezeAll;
             rb.transform.position = spec.transform.position; 

@@ -180,13 +180,14 @@ public class JobTests
     [Fact]
     public void TheOlderKitTakesInspectsAndOpensTheKeypad()
     {
-        var output = Play($"{Level} --take-things", "E", "wait 0.1", "show Cup", "F", WalkTo(4), "E", "wait 0.1", "show Statue", "F",
+        var output = Play($"{Level} --take-things", "R", "W 5", "R", "E", "wait 0.1", "show Cup", "F", WalkTo(4), "E", "wait 0.1", "show Statue", "F",
             "wait 0.1", "D 144", "wait 0.1", "E", "click 1", "click 2", "click 3", "click 4", "click Check", "E", "wait 0.1", "Escape", "wait 0.1");
         Assert.Contains("Take", output);
         Assert.Contains("Cup: active True, position (0.00, 1.50, 0.60)", output);
         Assert.Contains("Inspect", output);
         Assert.Contains("Statue: active True, position (4.00, 1.70, 0.50)", output);
         Assert.Contains("Right Code", output);
+        Assert.DoesNotContain("Exception", output);
         Assert.Equal("GUI: nothing", output.Split('\n').Last(line => line.StartsWith("GUI:")));
     }
 }
