@@ -20,14 +20,14 @@ public class RotateObjectScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // pressed only follows R presses here. spectate is static and is also set and cleared by
-        // TakeThingsScript.
-        if ((Input.GetKeyDown(KeyCode.R)) && (pressed == false))
+        // R toggles spectate, which is static and is also set and cleared by TakeThingsScript and
+        // KeycodeScript.
+        if ((Input.GetKeyDown(KeyCode.R)) && (spectate == false))
         {
             spectate = true;
             pressed = true;
         }
-        else if ((Input.GetKeyDown(KeyCode.R)) && (pressed == true))
+        else if ((Input.GetKeyDown(KeyCode.R)) && (spectate == true))
         {
             spectate = false;
             pressed = false;

@@ -125,11 +125,11 @@ public class TakeThingsScript : MonoBehaviour {
             }
         }
 
-        // Range is unlimited. Any hit not tagged PickAble clears both flags, overriding what was
-        // set above in this step.
+        // Range is unlimited. Any hit not tagged PickAble or Inspect, or beyond 1.5 units, clears
+        // both flags.
         if (Physics.Raycast(ray, out hit))
         {
-            if (hit.collider.tag != "PickAble")
+            if ((hit.collider.tag != "PickAble" && hit.collider.tag != "Inspect") || hit.distance > 1.5f)
             {
                 hitthis = false;
 
