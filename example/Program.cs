@@ -274,6 +274,7 @@ public static class Program
         // Each phase's key waits at the same place in that phase's group.
         var keys = new[] { phases.just_phaseZero_objects, phases.just_phaseOne_objects, phases.just_phaseTwo_objects, phases.just_phaseThree_objects }
             .Select(group => Station("Key", "PickAble", 2, group, true)).ToList();
+        keys.ForEach(key => key.AddComponent<Halo>());
         keys.ForEach(key => key.AddComponent<GlowScript>());
         Station("Statue", "Inspect", 4, null, true);
         Station("Radio", "Sound", 6).AddComponent<AudioSource>();

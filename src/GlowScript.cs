@@ -23,13 +23,16 @@ public class GlowScript : MonoBehaviour {
     {
         Debug.Log("Corutineischan");
 
-        // Logs twice a second-long cycle forever while the object is active. The Halo is not
-        // touched here.
+        // Switches the Halo on for a second and off for a second, forever while the object is
+        // active.
         while (true)
         {
             Debug.Log("An");
+            h.enabled = true;
             yield return new WaitForSeconds(1f);
             Debug.Log("Aus");
+            h.enabled = false;
+            yield return new WaitForSeconds(1f);
         }
     }
 }

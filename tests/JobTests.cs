@@ -171,10 +171,10 @@ public class JobTests
     [Fact]
     public void TheRoomFlickersAndTheKeyGlows()
     {
-        var output = Play(Level, "show Lamp", "wait 1.5", "show Lamp");
+        var output = Play(Level, "show Lamp", "wait 2.1", "show Lamp");
         var intensities = Intensities(output);
         Assert.NotEqual(intensities[0], intensities[1]);
-        Assert.Matches("Corutineischan\nAn\n(.|\n)*Aus\nAn", output);
+        Assert.Matches("Corutineischan\nAn\n(.|\n)*Aus\n(.|\n)*An\n", output);
     }
 
     [Fact]

@@ -32,6 +32,9 @@ namespace UnityEngine
         public float intensity = 1;
     }
 
+    /// <summary>Draws no glow: it is only on or off.</summary>
+    public class Halo : Behaviour { }
+
     public class MeshRenderer : Component
     {
         public bool enabled = true;
