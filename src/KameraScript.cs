@@ -53,13 +53,11 @@ public class KameraScript : MonoBehaviour {
             if (clampInDegrees.x < 360)
                 _mouseAbsolute.x = Mathf.Clamp(_mouseAbsolute.x, -clampInDegrees.x * 0.5f, clampInDegrees.x * 0.5f);
 
-            // Pitch is built before the clamp below, so an overshoot is only corrected on the next
-            // frame.
-            var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
-            transform.localRotation = xRotation;
-
             if (clampInDegrees.y < 360)
                 _mouseAbsolute.y = Mathf.Clamp(_mouseAbsolute.y, -clampInDegrees.y * 0.5f, clampInDegrees.y * 0.5f);
+
+            var xRotation = Quaternion.AngleAxis(-_mouseAbsolute.y, targetOrientation * Vector3.right);
+            transform.localRotation = xRotation;
 
             transform.localRotation *= targetOrientation;
 
