@@ -101,6 +101,7 @@ public class FixTakeScript : MonoBehaviour {
                 rb.constraints = RigidbodyConstraints.None;
                 takeObject = false;
                 spectate = false;
+                pressed = false;
                 rotateOpen = false;
                 glow = false;
             }
