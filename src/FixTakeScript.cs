@@ -265,7 +265,11 @@ public class FixTakeScript : MonoBehaviour {
                 {
                     Debug.Log("Sound");
                     audio = hitInfo.collider.gameObject.GetComponent<AudioSource>();
-                    audio.Play();
+                    // E is held over several steps; a clip already playing is not started again.
+                    if (audio.isPlaying == false)
+                    {
+                        audio.Play();
+                    }
                 }
             }
 
