@@ -327,25 +327,25 @@ public class FixTakeScript : MonoBehaviour {
             }
 
         }
-        // These checks have no range limit. A hit clears the other prompts, but if the ray hits
-        // nothing, all flags keep their last values.
+        // These casts have no range limit: a hit of another tag, or one beyond 1.5 units, clears the
+        // prompts, but if the ray hits nothing, all flags keep their last values.
         if (Physics.Raycast(ray, out hitInfo))
         {
-            if (hitInfo.collider.tag != "PickAble")
+            if (hitInfo.collider.tag != "PickAble" || hitInfo.distance > 1.5f)
             {
                 takeGUI = false;
             }
         }
         if (Physics.Raycast(ray, out hitInfo))
         {
-            if (hitInfo.collider.tag != "Inspect")
+            if (hitInfo.collider.tag != "Inspect" || hitInfo.distance > 1.5f)
             {
                 inspectGUI = false;
             }
         }
         if (Physics.Raycast(ray, out hitInfo))
         {
-            if (hitInfo.collider.tag != "Sound")
+            if (hitInfo.collider.tag != "Sound" || hitInfo.distance > 1.5f)
             {
                 useGUI = false;
             }
@@ -353,7 +353,7 @@ public class FixTakeScript : MonoBehaviour {
         }
         if (Physics.Raycast(ray, out hitInfo))
         {
-            if (hitInfo.collider.tag != "Description")
+            if (hitInfo.collider.tag != "Description" || hitInfo.distance > 1.5f)
             {
                 descriptionGUI = false;
                 readDescription = false;
@@ -365,14 +365,14 @@ public class FixTakeScript : MonoBehaviour {
         }
         if (Physics.Raycast(ray, out hitInfo))
         {
-            if(hitInfo.collider.tag != "Lock")
+            if(hitInfo.collider.tag != "Lock" || hitInfo.distance > 1.5f)
             {
                 guiscreen = false;
                 keypadScreen = false;
             }
         }
        
-        // The Lock prompt appears only within 1.5 units but clears at any distance.
+        // The Lock prompt appears only within 1.5 units.
         if (Physics.Raycast(ray, out hitInfo, 1.5f))
         {
             if (hitInfo.collider.tag == "Lock")
