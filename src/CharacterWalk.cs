@@ -17,10 +17,10 @@ public class CharacterWalk : MonoBehaviour {
 
     void Update () {
         movSped = moveSpeed;
-        float translation = Input.GetAxis("Horizontal");
-        float straffe = Input.GetAxis("Vertical");
+        float straffe = Input.GetAxis("Horizontal");
+        float translation = Input.GetAxis("Vertical");
         // Horizontal moves along local X and Vertical along local Z. A speed of 0 stops movement.
-        transform.Translate(new Vector3(translation, 0, straffe) * Time.deltaTime * moveSpeed);
+        transform.Translate(new Vector3(straffe, 0, translation) * Time.deltaTime * moveSpeed);
 
         if (moveSpeed >= 0)
         {
