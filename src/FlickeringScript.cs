@@ -11,7 +11,7 @@ public class FlickeringScript : MonoBehaviour {
 	void Start ()
     {
         flickeringLight = GetComponent<Light>();
-        StartCoroutine(Test());
+        StartCoroutine(Flicker());
 	}
 
     void Update()
@@ -21,7 +21,7 @@ public class FlickeringScript : MonoBehaviour {
         intensity = Random.Range(1f, 8f);
     }
 
-    IEnumerator Test()
+    IEnumerator Flicker()
     {
         while (true)
         {

@@ -4,14 +4,14 @@ using UnityEngine;
 
 public class GlowScript : MonoBehaviour {
 
-    Behaviour h;
+    Behaviour halo;
 
 	// Use this for initialization
 	void Start () {
         // Halo is fetched by its type name and cast to Behaviour, so it can be enabled or
         // disabled.
-        h =  (Behaviour)GetComponent("Halo");
-        StartCoroutine(Taken());
+        halo =  (Behaviour)GetComponent("Halo");
+        StartCoroutine(Blink());
 	}
 	
 	// Update is called once per frame
@@ -19,7 +19,7 @@ public class GlowScript : MonoBehaviour {
 		
 	}
 
-    IEnumerator Taken()
+    IEnumerator Blink()
     {
         Debug.Log("Corutineischan");
 
@@ -28,10 +28,10 @@ public class GlowScript : MonoBehaviour {
         while (true)
         {
             Debug.Log("An");
-            h.enabled = true;
+            halo.enabled = true;
             yield return new WaitForSeconds(1f);
             Debug.Log("Aus");
-            h.enabled = false;
+            halo.enabled = false;
             yield return new WaitForSeconds(1f);
         }
     }
